@@ -11,7 +11,6 @@ using CustomWindow;
 
 using MelviRix.Data.Core;
 using MelviRix.Wpf.Controls;
-using MelviRix.Wpf.Common;
 using System.Windows.Shapes;
 
 namespace MelviRix.Monitor

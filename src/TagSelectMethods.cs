@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using System.Windows;
 using MelviRix.Data.Core;
-using MelviRix.Resource;
 using MelviRix.Monitor;
 using CustomWindow;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 
 using MelviRix.Data.Core;
 using CustomWindow;
-using MelviRix.Resource;
 
 namespace MelviRix.Monitor
 {

@@ -9,7 +9,6 @@ using System.Windows.Documents;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
 using MelviRix.Data.Core;
-using MelviRix.Resource;
 
 namespace MelviRix.Monitor
 {
