@@ -759,14 +759,14 @@ namespace MelviRix.Monitor
                     lastWaveIndex++;
 
                     // 次のグループに移るか判断する
-                    if (lastWaveIndex >= tagNumPerGroup - 1)
+                    if (lastWaveIndex >= tagNumPerGroup)
                     {
                         lastGroupIndex++;
                         lastWaveIndex = 0;
                     }
 
                     // 終わっとく？
-                    if (lastGroupIndex >= setting.groups.Length - 1)
+                    if (lastGroupIndex >= setting.groups.Length)
                     {
                         break;
                     }
@@ -906,14 +906,14 @@ namespace MelviRix.Monitor
                     lastWaveIndex++;
 
                     // 次のグループに移るか判断する
-                    if (lastWaveIndex >= tagNumPerGroup - 1)
+                    if (lastWaveIndex >= tagNumPerGroup)
                     {
                         lastGroupIndex++;
                         lastWaveIndex = 0;
                     }
 
                     // 終わっとく？
-                    if (lastGroupIndex >= setting.groups.Length - 1)
+                    if (lastGroupIndex >= setting.groups.Length)
                     {
                         break;
                     }

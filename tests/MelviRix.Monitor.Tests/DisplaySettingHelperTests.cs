@@ -198,15 +198,19 @@ namespace MelviRix.Monitor.Tests
         [Fact]
         public void AddNewTagToDisplaySetting_AppendsAfterTheLastRegisteredWave()
         {
-            var setting = DisplaySettingHelper.ConstructDisplaySetting(new TestProvider(3));
-            var provider = new TestProvider(2);
-            provider.Tags.AddRange(new TestProvider(2, 7).Tags);
+            var setting = new DisplaySetting(3, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(setting, new TestProvider(5), tagNumPerGroup: 3);
+            var provider = new TestProvider(4);
+            provider.Tags.AddRange(new TestProvider(9, 7).Tags);
 
-            DisplaySettingHelper.AddNewTagToDisplaySetting(setting, provider, 2);
+            DisplaySettingHelper.AddNewTagToDisplaySetting(setting, provider, 4, tagNumPerGroup: 3);
 
-            Assert.Equal(new long[] { 0, 1, 7, 8, -1 }, Channels(setting.groups[0], 5));
-            Assert.True(setting.groups[0].waves[3].use);
-            Assert.Equal(18, setting.groups[0].waves[3].scaleMax);
+            Assert.Equal(new long[] { 3, 7, 8 }, Channels(setting.groups[1], 3));
+            Assert.Equal(new long[] { 9, 10, 11 }, Channels(setting.groups[2], 3));
+            Assert.True(setting.groups[2].use);
+            Assert.Equal("Group 03", setting.groups[2].groupName);
+            Assert.True(setting.groups[1].waves[1].use);
+            Assert.Equal(17, setting.groups[1].waves[1].scaleMax);
         }
 
         [Fact]
@@ -225,16 +229,17 @@ namespace MelviRix.Monitor.Tests
         [Fact]
         public void ReconstructDisplaySetting_HidesTheFirstNewChannels()
         {
-            var oldProvider = new TestProvider(2);
-            var setting = DisplaySettingHelper.ConstructDisplaySetting(oldProvider);
+            var oldProvider = new TestProvider(4);
+            var setting = new DisplaySetting(3, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(setting, oldProvider, tagNumPerGroup: 3);
 
-            DisplaySettingHelper.ReconstructDisplaySetting(setting, new TestProvider(5), oldProvider, hideChNum: 2);
+            DisplaySettingHelper.ReconstructDisplaySetting(setting, new TestProvider(12), oldProvider, hideChNum: 2, tagNumPerGroup: 3);
 
-            var waves = setting.groups[0].waves;
-            Assert.Equal(new long[] { 0, 1, 2, 3, 4 }, Channels(setting.groups[0], 5));
-            Assert.Equal(new[] { true, true, false, false, true }, Uses(setting.groups[0], 5));
-            Assert.Equal(Argb(GroupSetting.GetColor(1)), Argb(waves[3].color));
-            Assert.Equal(Argb(GroupSetting.GetColor(0)), Argb(waves[4].color));
+            Assert.Equal(new long[] { 3, 4, 5 }, Channels(setting.groups[1], 3));
+            Assert.Equal(new[] { true, false, false }, Uses(setting.groups[1], 3));
+            Assert.Equal(Argb(GroupSetting.GetColor(1)), Argb(setting.groups[1].waves[2].color));
+            Assert.Equal(new long[] { 6, 7, 8 }, Channels(setting.groups[2], 3));
+            Assert.Equal(Argb(GroupSetting.GetColor(0)), Argb(setting.groups[2].waves[0].color));
         }
 
         [Fact]
