@@ -142,10 +142,12 @@ namespace MelviRix.Monitor
         /// </summary>
         private void OnAutoAllocateGroups(object sender, RoutedEventArgs e)
         {
-            int channelNumPerGroup = WaveNumPerGroup;
-            // A failed parse writes 0, so non-numeric text yields 0 per group, not the preset
-            // default.
-            int.TryParse(tbChannelNumPerGroup.Text, out channelNumPerGroup);
+            int channelNumPerGroup;
+            // Empty or non-numeric text keeps the preset default.
+            if (!int.TryParse(tbChannelNumPerGroup.Text, out channelNumPerGroup))
+            {
+                channelNumPerGroup = WaveNumPerGroup;
+            }
 
             if (AutoAllocateGroupsEvent == null)
             {

@@ -92,14 +92,15 @@ namespace MelviRix.Monitor
                 TagItemView.GroupDescriptions.Add(new PropertyGroupDescription("GroupName"));
             }
 
+            // Set after TagItemView exists, so the grid's ItemsSource binding picks up the finished
+            // view, and before the selection, which the grid drops while it holds no items.
+            this.DataContext = this;
+
             this.dgTagList.SelectedItem = selectedItem;
             if (selectedItem != null)
             {
                 this.dgTagList.ScrollIntoView(selectedItem);
             }
-            // Set last, after TagItemView exists, so the grid's ItemsSource binding picks up the
-            // finished view.
-            this.DataContext = this;
         }
 
         public void SetSelectedItem(TagInfo selectedTag)

@@ -76,7 +76,25 @@ namespace MelviRix.Wpf.Controls
         /// </summary>
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
         {
-            DependencyObject element = e.OriginalSource as DependencyObject;
+            TakeCurrentRow(e.OriginalSource as DependencyObject);
+            base.OnPreviewMouseLeftButtonDown(e);
+        }
+
+        /// <summary>
+        /// Likewise takes the row whose cell gets the keyboard focus, so a button pressed from the
+        /// keyboard acts on its own row.
+        /// </summary>
+        protected override void OnPreviewGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
+        {
+            TakeCurrentRow(e.NewFocus as DependencyObject);
+            base.OnPreviewGotKeyboardFocus(e);
+        }
+
+        /// <summary>
+        /// Walks up from the element to its row and makes that row the model's current item.
+        /// </summary>
+        private void TakeCurrentRow(DependencyObject element)
+        {
             while (element != null && !(element is DataGridRow))
             {
                 element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
@@ -85,7 +103,6 @@ namespace MelviRix.Wpf.Controls
             {
                 model.CurrentItem = ((DataGridRow)element).Item as ProDataGridDataItem;
             }
-            base.OnPreviewMouseLeftButtonDown(e);
         }
 
         private void OnGridScrollChanged(object sender, ScrollChangedEventArgs e)

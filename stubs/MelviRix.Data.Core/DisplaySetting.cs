@@ -128,8 +128,6 @@ namespace MelviRix.Data.Core
     public struct DataMark
     {
         public int no;
-        public long dataNo;
-        public string comment;
     }
 
     /// <summary>

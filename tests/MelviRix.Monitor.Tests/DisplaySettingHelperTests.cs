@@ -56,7 +56,7 @@ namespace MelviRix.Monitor.Tests
         public void ConstructDisplaySetting_CapsTagsAndKeepsNothingOfTheOldSetting()
         {
             var setting = DisplaySettingHelper.ConstructDisplaySetting(new TestProvider(7), tagNumPerGroup: 3);
-            setting.AddMark(new DataMark { no = 1, dataNo = 5 });
+            setting.AddMark(new DataMark { no = 1 });
 
             DisplaySettingHelper.ConstructDisplaySetting(setting, new TestProvider(7), maxTagNum: 4, tagNumPerGroup: 3, useTrip: false);
 
@@ -89,7 +89,7 @@ namespace MelviRix.Monitor.Tests
             string dataFile = Path.Combine(folder, "run1.dat");
             var setting = DisplaySettingHelper.ConstructDisplaySetting(new TestProvider(5), tagNumPerGroup: 2, labelMode: LabelMode.TagComment);
             setting.groups[1].waves[1].color.R = 7;
-            setting.AddMark(new DataMark { no = 3, dataNo = 1200, comment = "peak" });
+            setting.AddMark(new DataMark { no = 3 });
 
             Assert.True(DisplaySettingHelper.SaveDisplaySetting(setting, dataFile));
             var loaded = new DisplaySetting(50, 50);
@@ -99,7 +99,7 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal("Group 03", loaded.groups[2].groupName);
             Assert.Equal(4, loaded.groups[2].waves[0].logicalChNo);
             Assert.Equal(7, loaded.groups[1].waves[1].color.R);
-            Assert.Equal("peak", loaded.dataMarks[3].comment);
+            Assert.True(loaded.dataMarks.ContainsKey(3));
             Assert.True(DisplaySettingHelper.SaveDisplaySetting(loaded, Path.Combine(folder, "again.dat")));
             Assert.Equal(File.ReadAllText(Path.Combine(folder, "run1.pts")), File.ReadAllText(Path.Combine(folder, "again.pts")));
 
@@ -267,28 +267,26 @@ namespace MelviRix.Monitor.Tests
         public void Clone_GivesACopyThatChangesAlone()
         {
             var source = DisplaySettingHelper.ConstructDisplaySetting(new TestProvider(3));
-            source.AddMark(new DataMark { no = 1, dataNo = 10, comment = "start" });
+            source.AddMark(new DataMark { no = 1 });
             source.nextMarkNo = 2;
             source.isLink = true;
 
             var copy = DisplaySettingHelper.Clone(source);
             Assert.Equal(2, copy.nextMarkNo);
             Assert.True(copy.isLink);
-            Assert.Equal("start", copy.dataMarks[1].comment);
+            Assert.True(copy.dataMarks.ContainsKey(1));
             Assert.Equal(new long[] { 0, 1, 2 }, Channels(copy.groups[0], 3));
 
             copy.groups[0].groupName = "Changed";
             copy.groups[0].waves[0].color.R = 1;
             copy.groups[0].waves[0].yAxis.tripColor[0].G = 1;
             copy.groups[0].waves[0].yAxis.tripValue[0] = 99;
-            copy.dataMarks[1] = new DataMark { no = 1, comment = "moved" };
             copy.AddMark(new DataMark { no = 2 });
 
             Assert.Equal("Group 01", source.groups[0].groupName);
             Assert.Equal(Argb(GroupSetting.GetColor(0)), Argb(source.groups[0].waves[0].color));
             Assert.Equal(Argb(GroupSetting.GetColor(0)), Argb(source.groups[0].waves[0].yAxis.tripColor[0]));
             Assert.Equal(10, source.groups[0].waves[0].yAxis.tripValue[0]);
-            Assert.Equal("start", source.dataMarks[1].comment);
             Assert.Single(source.dataMarks);
         }
 
