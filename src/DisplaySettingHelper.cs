@@ -453,9 +453,9 @@ namespace MelviRix.Monitor
         /// <returns>構築された波形観測設定</returns>
         public static DisplaySetting ConstructDisplaySetting(IDataProvider provider, int maxTagNum = 2000, int tagNumPerGroup = 50, LabelMode labelMode = LabelMode.LogicalChNoTagName, bool relativeTime = false, bool useTrip = true)
         {
-            // The capacity is fixed at 50 groups of 50 waves. Tags beyond 2500, or beyond what
-            // tagNumPerGroup allows across 50 groups, are not registered.
-            var setting = new DisplaySetting(50, 50);
+            // The capacity is 50 groups of 50 waves, or of tagNumPerGroup waves when that is more.
+            // Tags beyond what tagNumPerGroup allows across 50 groups are not registered.
+            var setting = new DisplaySetting(50, Math.Max(50, tagNumPerGroup));
 
             ConstructDisplaySetting(setting, provider, maxTagNum, tagNumPerGroup, labelMode, relativeTime, useTrip);
 
@@ -686,10 +686,13 @@ namespace MelviRix.Monitor
             }
 
             // グループのコピー用に使う。このグループの内容をコピーしなさい。
-            var srcGroup = setting.groups[lastGroupIndex];
+            // With no registered wave, appending starts at wave 0 of group 0. The source is then a
+            // copy of group 0, so group 0 also gets its first-use settings below.
+            var srcGroup = lastGroupIndex < 0 ? Clone(setting.groups[0]) : setting.groups[lastGroupIndex];
+            lastGroupIndex = Math.Max(lastGroupIndex, 0);
 
             // 次に追加するグループと波形観測情報
-            if (lastWaveIndex == setting.groups[0].waves.Length - 1)
+            if (lastWaveIndex >= tagNumPerGroup - 1)
             {
                 // 波形観測情報を全部登録したので次のグループを使う
                 lastGroupIndex++;
@@ -702,7 +705,7 @@ namespace MelviRix.Monitor
             }
 
             // 登録可能ならば追加登録する
-            if (lastGroupIndex < setting.groups.Length - 1 || (lastGroupIndex == setting.groups.Length - 1 && lastWaveIndex < setting.groups[0].waves.Length - 1))
+            if (lastGroupIndex < setting.groups.Length - 1 || (lastGroupIndex == setting.groups.Length - 1 && lastWaveIndex < setting.groups[0].waves.Length))
             {
                 // タグ登録を開始
                 for (int i = startTagIndex, n = provider.TagNum; i < n && i < maxTagNum; i++)
@@ -821,10 +824,13 @@ namespace MelviRix.Monitor
             }
 
             // グループのコピー用に使う。このグループの内容をコピーしなさい。
-            var srcGroup = setting.groups[lastGroupIndex];
+            // With no registered wave, appending starts at wave 0 of group 0. The source is then a
+            // copy of group 0, so group 0 also gets its first-use settings below.
+            var srcGroup = lastGroupIndex < 0 ? Clone(setting.groups[0]) : setting.groups[lastGroupIndex];
+            lastGroupIndex = Math.Max(lastGroupIndex, 0);
 
             // 次に追加するグループと波形観測情報
-            if (lastWaveIndex == setting.groups[0].waves.Length - 1)
+            if (lastWaveIndex >= tagNumPerGroup - 1)
             {
                 // 波形観測情報を全部登録したので次のグループを使う
                 lastGroupIndex++;
@@ -842,7 +848,7 @@ namespace MelviRix.Monitor
             // lastGroupIndexが登録できるグループ数より小さいならば……
             // lastGroupIndexが最後のグループと等しいならば
             // lastWaveIndexが登録できる波形数より小さいならば
-            if (lastGroupIndex < setting.groups.Length - 1 || (lastGroupIndex == setting.groups.Length - 1 && lastWaveIndex < setting.groups[0].waves.Length - 1))
+            if (lastGroupIndex < setting.groups.Length - 1 || (lastGroupIndex == setting.groups.Length - 1 && lastWaveIndex < setting.groups[0].waves.Length))
             {
                 // タグ登録を開始：oldProvider.TagNumより前は既存の登録です
                 for (int i = oldProvider.TagNum, n = newProvider.TagNum; i < n && i < maxTagNum; i++)

@@ -50,6 +50,10 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal(new[] { true, true, false, false }, wave.yAxis.tripUse);
             Assert.Equal(Argb(GroupSetting.GetColor(1)), Argb(wave.yAxis.tripColor[1]));
             Assert.Equal(Argb(GroupSetting.GetColor(1)), Argb(setting.groups[1].waves[1].color));
+
+            var wide = DisplaySettingHelper.ConstructDisplaySetting(new TestProvider(61), tagNumPerGroup: 60);
+            Assert.Equal(59, wide.groups[0].waves[59].logicalChNo);
+            Assert.Equal(60, wide.groups[1].waves[0].logicalChNo);
         }
 
         [Fact]
@@ -211,6 +215,11 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal("Group 03", setting.groups[2].groupName);
             Assert.True(setting.groups[1].waves[1].use);
             Assert.Equal(17, setting.groups[1].waves[1].scaleMax);
+
+            var full = new DisplaySetting(2, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(full, new TestProvider(5), tagNumPerGroup: 3);
+            DisplaySettingHelper.AddNewTagToDisplaySetting(full, new TestProvider(7), 5, tagNumPerGroup: 3);
+            Assert.Equal(new long[] { 3, 4, 5 }, Channels(full.groups[1], 3));
         }
 
         [Fact]
@@ -224,6 +233,30 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal("Group 02", setting.groups[1].groupName);
             Assert.Equal(1, setting.groups[1].zoneMode);
             Assert.Equal(new long[] { 50, 51, -1 }, Channels(setting.groups[1], 3));
+
+            var pairs = new DisplaySetting(2, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(pairs, new TestProvider(2), tagNumPerGroup: 2);
+            DisplaySettingHelper.AddNewTagToDisplaySetting(pairs, new TestProvider(4), 2, tagNumPerGroup: 2);
+            Assert.Equal(new long[] { 0, 1, -1 }, Channels(pairs.groups[0], 3));
+            Assert.Equal(new long[] { 2, 3, -1 }, Channels(pairs.groups[1], 3));
+        }
+
+        [Fact]
+        public void AppendingWithNoRegisteredWave_StartsAtTheFirstGroup()
+        {
+            var setting = new DisplaySetting(2, 3);
+
+            DisplaySettingHelper.AddNewTagToDisplaySetting(setting, new TestProvider(4), 0, tagNumPerGroup: 3);
+
+            Assert.True(setting.groups[0].use);
+            Assert.Equal("Group 01", setting.groups[0].groupName);
+            Assert.Equal(new long[] { 0, 1, 2 }, Channels(setting.groups[0], 3));
+            Assert.Equal(3, setting.groups[1].waves[0].logicalChNo);
+
+            DisplaySettingHelper.ReconstructDisplaySetting(setting, new TestProvider(6, 100), new TestProvider(4, 100), tagNumPerGroup: 3);
+
+            Assert.Equal(new long[] { 104, 105, -1 }, Channels(setting.groups[0], 3));
+            Assert.Equal(-1, setting.groups[1].waves[0].logicalChNo);
         }
 
         [Fact]
@@ -240,6 +273,17 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal(Argb(GroupSetting.GetColor(1)), Argb(setting.groups[1].waves[2].color));
             Assert.Equal(new long[] { 6, 7, 8 }, Channels(setting.groups[2], 3));
             Assert.Equal(Argb(GroupSetting.GetColor(0)), Argb(setting.groups[2].waves[0].color));
+
+            var full = new DisplaySetting(2, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(full, new TestProvider(5), tagNumPerGroup: 3);
+            DisplaySettingHelper.ReconstructDisplaySetting(full, new TestProvider(6), new TestProvider(5), tagNumPerGroup: 3);
+            Assert.Equal(new long[] { 3, 4, 5 }, Channels(full.groups[1], 3));
+
+            var pairs = new DisplaySetting(2, 3);
+            DisplaySettingHelper.ConstructDisplaySetting(pairs, new TestProvider(2), tagNumPerGroup: 2);
+            DisplaySettingHelper.ReconstructDisplaySetting(pairs, new TestProvider(4), new TestProvider(2), tagNumPerGroup: 2);
+            Assert.Equal(new long[] { 0, 1, -1 }, Channels(pairs.groups[0], 3));
+            Assert.Equal(new long[] { 2, 3, -1 }, Channels(pairs.groups[1], 3));
         }
 
         [Fact]
