@@ -206,7 +206,8 @@ namespace MelviRix.Monitor
         
         void OnSelectTagClicked(object sender, RoutedEventArgs e)
         {
-            GroupSettingItem selectedItem = dataModel.CurrentItem as GroupSettingItem;
+            // The clicked button's DataContext is its row, which need not be the current item.
+            GroupSettingItem selectedItem = (sender as Button).DataContext as GroupSettingItem;
 
             // With no external handler, the built-in dialog picks a single tag for the clicked row
             // only, and WaveUsed is not changed.
