@@ -112,14 +112,14 @@ namespace MelviRix.Monitor
             {
                 int pos = comment.IndexOf(':');
                 int pos2 = comment.LastIndexOf('_');
-                // The comment needs a colon after index 1 and an underscore after that colon. The
+                // The comment needs a colon after index 2 and an underscore after that colon. The
                 // number is then taken from index 3 up to the colon.
-                if (pos > 1 && pos2 > pos)
+                if (pos > 2 && pos2 > pos)
                 {
                     String no = "";
                     String no2 = "";
                     // With pos 3 this yields an empty string, so comments like "H_E:x_y" still
-                    // work. A colon at index 2 makes the length negative and throws.
+                    // work.
                     no = comment.Substring(3, pos - 3);
                     no2 = comment.Substring(pos + 1, pos2 - pos - 1);
                     if (comment.EndsWith("Total"))
@@ -143,9 +143,8 @@ namespace MelviRix.Monitor
                 }
                 else if (pos > 1)
                 {
-                    // Index 3 exists here only because the colon sits at index 2 or later. With
-                    // the colon at exactly index 2, comment[3] is read past the colon.
-                    if (comment[3] == 'E')
+                    // The number after an 'E' at index 3 needs the colon at index 3 or later.
+                    if (pos > 2 && comment[3] == 'E')
                     {
                         String no = comment.Substring(3, pos - 3);
                         if (comment.Contains("fnd"))
@@ -175,10 +174,9 @@ namespace MelviRix.Monitor
             {
                 int pos = comment.IndexOf(':');
                 int pos2 = comment.LastIndexOf('_');
-                if (pos > 1 && pos2 > pos)
+                if (pos > 3 && pos2 > pos)
                 {
-                    // The number starts at index 4, so the colon must be at index 4 or later or
-                    // Substring throws.
+                    // The number starts at index 4, so the colon must be at index 4 or later.
                     String no = comment.Substring(4, pos - 4);
                     String no2 = comment.Substring(pos + 1, pos2 - pos - 1);
                     groupName = "E" + no + "_IH_" + no2;
@@ -202,9 +200,9 @@ namespace MelviRix.Monitor
                         groupName = "E" + no + "_IH_" + no2 + finalChar;
                     }
                 }
-                else if (pos > 1)
+                else if (pos > 3)
                 {
-                    String no = comment.Substring(3, pos - 3);
+                    String no = comment.Substring(4, pos - 4);
                     groupName = "E" + no;
                 }
             }

@@ -41,6 +41,8 @@ namespace MelviRix.Monitor.Tests
             Assert.Equal("E1_IH_2", grouping("T10", "IH_E1:2_V"));
             Assert.Equal("", grouping("T11", ""));
             Assert.Equal("", grouping("T12", "Volt"));
+            Assert.Equal("_H", grouping("T13", "H1:3_V"));
+            Assert.Equal("", grouping("T14", "IH:3_V"));
         }
     }
 }
