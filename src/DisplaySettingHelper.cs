@@ -263,11 +263,11 @@ namespace MelviRix.Monitor
         public static void CheckDisplaySetting(IDataProvider provider, DisplaySetting setting)
         {
             // チャンネル番号だけ手軽にストンと探す！
-            var snakuru = new Dictionary<long, TagInfo>();
+            var tagsByChNo = new Dictionary<long, TagInfo>();
             for(int i=0; i<provider.TagNum; i++)
             {
                 // When two tags share a channel number, the later tag overwrites the earlier one.
-                snakuru[provider.Tags[i].channelInfo.no] = provider.Tags[i];
+                tagsByChNo[provider.Tags[i].channelInfo.no] = provider.Tags[i];
             }
 
             for (int groupNo = 0; groupNo < setting.groups.Length; groupNo++)
@@ -281,7 +281,7 @@ namespace MelviRix.Monitor
 
                     // For a channel number that is not present, TryGetValue leaves foundTag null,
                     // so the wave is released below.
-                    snakuru.TryGetValue(wave.logicalChNo, out foundTag);
+                    tagsByChNo.TryGetValue(wave.logicalChNo, out foundTag);
 
                     if (foundTag == null)
                     {
@@ -484,7 +484,7 @@ namespace MelviRix.Monitor
             // 設定に記録されているタグと、登録が不足してないかどうかっを、見ておきます
             if (lack == false)
             {
-                bool buGroupExist = false;
+                bool usedGroupExist = false;
 
                 // なんとなくよくわからないけど、この波形観測設定とデータプロバイダとの整合性を見てやるわね
                 for (int i = 0; i < providers.Count; i++)
@@ -495,18 +495,18 @@ namespace MelviRix.Monitor
                 }
 
                 // では使われているグループがあるかどうかを見てやるからな
-                for (int dstno = 0; dstno < displaySettings.Count && buGroupExist == false; dstno++)
+                for (int dstno = 0; dstno < displaySettings.Count && usedGroupExist == false; dstno++)
                 {
                     // The increment part reads groups[groupno].use before groupno++. The condition
                     // then stops the loop as soon as a used group is seen.
-                    for (int groupno = 0; groupno < displaySettings[dstno].groups.Length && buGroupExist == false; buGroupExist = displaySettings[dstno].groups[groupno].use, groupno++)
+                    for (int groupno = 0; groupno < displaySettings[dstno].groups.Length && usedGroupExist == false; usedGroupExist = displaySettings[dstno].groups[groupno].use, groupno++)
                     {
                     }
                 }
 
                 // After the repair, the settings are lacking when no group in any setting is still
                 // in use.
-                lack = !buGroupExist;
+                lack = !usedGroupExist;
             }
 
             return lack;
@@ -561,12 +561,12 @@ namespace MelviRix.Monitor
             {
                 for (int waveno = 0; waveno < waveNum; waveno++)
                 {
-                    var tmp = provider.Tags.Find(
+                    var foundTag = provider.Tags.Find(
                         tag => { return tag.channelInfo.no == setting.groups[groupno].waves[waveno].logicalChNo; }
                         );
 
                     // もしも登録されたチャンネルじゃなかった場合、波形に設定されているチャンネルを消す
-                    if (tmp == null)
+                    if (foundTag == null)
                     {
                         // Only the use flag is cleared. logicalChNo is kept, so the slot still
                         // records its channel when the settings are merged back.
@@ -960,34 +960,34 @@ namespace MelviRix.Monitor
             var groupNum = setting.groups.Length;
             var waveNum = setting.groups[0].waves.Length;
 
-            var sep = new DisplaySetting(groupNum, waveNum);
+            var copy = new DisplaySetting(groupNum, waveNum);
 
-            sep.dimensionAutoConvert = setting.dimensionAutoConvert;
+            copy.dimensionAutoConvert = setting.dimensionAutoConvert;
 
-            sep.labelMode = setting.labelMode;
+            copy.labelMode = setting.labelMode;
 
-            sep.showAlarm = setting.showAlarm;
+            copy.showAlarm = setting.showAlarm;
 
-            sep.timeMode = setting.timeMode;
+            copy.timeMode = setting.timeMode;
 
-            sep.autoX = setting.autoX;
+            copy.autoX = setting.autoX;
 
-            sep.autoY = setting.autoY;
+            copy.autoY = setting.autoY;
 
-            sep.isLink = setting.isLink;
+            copy.isLink = setting.isLink;
 
-            sep.nextMarkNo = setting.nextMarkNo;
+            copy.nextMarkNo = setting.nextMarkNo;
 
             // グループごとのクローンを作成する
-            sep.groups = new GroupSetting[groupNum];
+            copy.groups = new GroupSetting[groupNum];
             for (int i = 0; i < groupNum; i++)
             {
-                sep.groups[i] = Clone(setting.groups[i]);
+                copy.groups[i] = Clone(setting.groups[i]);
             }
 
             // データマークのクローンを作成する
-            CloneDataMarks(setting, sep);
-            return sep;
+            CloneDataMarks(setting, copy);
+            return copy;
         }
         /// <summary>
         /// 波形観測設定のデータマーク情報をクローンする
@@ -998,9 +998,9 @@ namespace MelviRix.Monitor
         {
             // The marks are cleared first, so dst ends up holding only src's marks, not a union.
             dst.ResetMarks();
-            foreach (int noe in src.dataMarks.Keys)
+            foreach (int markNo in src.dataMarks.Keys)
             {
-                dst.AddMark(src.dataMarks[noe]);
+                dst.AddMark(src.dataMarks[markNo]);
             }
         }
         /// <summary>
@@ -1037,25 +1037,25 @@ namespace MelviRix.Monitor
         public static GroupSetting Clone(GroupSetting group)
         {
             int waveNum = group.waves.Length;
-            var sep = new GroupSetting(waveNum);
+            var copy = new GroupSetting(waveNum);
             //波形枠情報
-            sep.cursorA = group.cursorA;
-            sep.cursorB = group.cursorB;
-            sep.dataPerLine = group.dataPerLine;
-            sep.groupName = group.groupName;
-            sep.limitMode = group.limitMode;
-            sep.lineWidth = group.lineWidth;
-            sep.showCursorValue = group.showCursorValue;
-            sep.use = group.use;
-            sep.viewStartDataNo = group.viewStartDataNo;
-            sep.zoneMode = group.zoneMode;
+            copy.cursorA = group.cursorA;
+            copy.cursorB = group.cursorB;
+            copy.dataPerLine = group.dataPerLine;
+            copy.groupName = group.groupName;
+            copy.limitMode = group.limitMode;
+            copy.lineWidth = group.lineWidth;
+            copy.showCursorValue = group.showCursorValue;
+            copy.use = group.use;
+            copy.viewStartDataNo = group.viewStartDataNo;
+            copy.zoneMode = group.zoneMode;
             // 波形ごとのクローンを作成する
-            sep.waves = new WaveSetting[waveNum];
+            copy.waves = new WaveSetting[waveNum];
             for (int i = 0; i < waveNum; i++)
             {
-                sep.waves[i] = Clone(group.waves[i]);
+                copy.waves[i] = Clone(group.waves[i]);
             }
-            return sep;
+            return copy;
         }
         /// <summary>
         /// 波形観測設定のデータの波形設定をディープコピーする
@@ -1064,21 +1064,21 @@ namespace MelviRix.Monitor
         /// <returns>コピー先</returns>
         public static WaveSetting Clone(WaveSetting wave)
         {
-            var sep = new WaveSetting();
-            sep.index = wave.index;
-            sep.logicalChNo = wave.logicalChNo;
-            sep.use = wave.use;
-            sep.scaleMin = wave.scaleMin;
-            sep.scaleMax = wave.scaleMax;
-            sep.zoneMin = wave.zoneMin;
-            sep.zoneMax = wave.zoneMax;
-            sep.format = wave.format;
-            sep.meterType = wave.meterType;
+            var copy = new WaveSetting();
+            copy.index = wave.index;
+            copy.logicalChNo = wave.logicalChNo;
+            copy.use = wave.use;
+            copy.scaleMin = wave.scaleMin;
+            copy.scaleMax = wave.scaleMax;
+            copy.zoneMin = wave.zoneMin;
+            copy.zoneMax = wave.zoneMax;
+            copy.format = wave.format;
+            copy.meterType = wave.meterType;
             // The colour and the axis are rebuilt rather than assigned, so the copy holds its own
             // objects.
-            sep.color = Clone(wave.color);
-            sep.yAxis = Clone(wave.yAxis);
-            return sep;
+            copy.color = Clone(wave.color);
+            copy.yAxis = Clone(wave.yAxis);
+            return copy;
         }
         /// <summary>
         /// 波形観測設定のデータのY軸設定をディープコピーする
@@ -1087,30 +1087,30 @@ namespace MelviRix.Monitor
         /// <returns>コピー先</returns>
         public static YAxisSetting Clone(YAxisSetting axis)
         {
-            var sep = new YAxisSetting();
-            sep.no = axis.no;
-            sep.mode = axis.mode;
-            sep.type = axis.type;
-            sep.titleMode = axis.titleMode;
-            sep.title = axis.title;
-            sep.frontChNo = axis.frontChNo;
-            sep.gridUse = axis.gridUse;
-            sep.gridValue = axis.gridValue;
+            var copy = new YAxisSetting();
+            copy.no = axis.no;
+            copy.mode = axis.mode;
+            copy.type = axis.type;
+            copy.titleMode = axis.titleMode;
+            copy.title = axis.title;
+            copy.frontChNo = axis.frontChNo;
+            copy.gridUse = axis.gridUse;
+            copy.gridValue = axis.gridValue;
 
             // トリップ値
             var len = axis.tripValue.Length;
-            sep.tripUse = new bool[len];
-            sep.tripValue = new double[len];
-            sep.tripColor = new ColorValue[len];
+            copy.tripUse = new bool[len];
+            copy.tripValue = new double[len];
+            copy.tripColor = new ColorValue[len];
             for (int i = 0; i < len; i++)
             {
-                sep.tripUse[i] = axis.tripUse[i];
-                sep.tripValue[i] = axis.tripValue[i];
+                copy.tripUse[i] = axis.tripUse[i];
+                copy.tripValue[i] = axis.tripValue[i];
                 // Each colour is rebuilt as a new ColorValue. Changing the copy's trip colours
                 // leaves the source's untouched.
-                sep.tripColor[i] = Clone(axis.tripColor[i]);
+                copy.tripColor[i] = Clone(axis.tripColor[i]);
             }
-            return sep;
+            return copy;
         }
         /// <summary>
         /// 波形観測設定のデータの色設定をディープコピーする
@@ -1119,12 +1119,12 @@ namespace MelviRix.Monitor
         /// <returns>コピー先</returns>
         public static ColorValue Clone(ColorValue color)
         {
-            var sep = new ColorValue();
-            sep.A = color.A;
-            sep.R = color.R;
-            sep.G = color.G;
-            sep.B = color.B;
-            return sep;
+            var copy = new ColorValue();
+            copy.A = color.A;
+            copy.R = color.R;
+            copy.G = color.G;
+            copy.B = color.B;
+            return copy;
         }
     }
 }

@@ -112,13 +112,13 @@ namespace MelviRix.Monitor
         {
             get
             {
-                int pc = 50;
+                int waveNum = 50;
                 if (displaySetting != null)
                 {
-                    pc = displaySetting.groups[0].waves.Length; ;
+                    waveNum = displaySetting.groups[0].waves.Length; ;
                 }
 
-                return pc;
+                return waveNum;
             }
         }
         #endregion //Initialization
@@ -157,17 +157,17 @@ namespace MelviRix.Monitor
                     tags = tags.Concat(dataProviders[i].Tags).ToList();
                 }
 
-                int taskNum = tags.Count;
+                int tagNum = tags.Count;
                 // Caps the channel count at what the groups can hold; for example, 8 per group
                 // with 20 groups allows at most 160 tags.
-                if (taskNum > channelNumPerGroup * maxGroupNum)
+                if (tagNum > channelNumPerGroup * maxGroupNum)
                 {
-                    taskNum = channelNumPerGroup * maxGroupNum;
+                    tagNum = channelNumPerGroup * maxGroupNum;
                 }
 
                 // Without an external handler, the setting is rebuilt in place from every
                 // provider's tags, in provider order.
-                DisplaySettingHelper.ConstructDisplaySetting(displaySetting, tags, taskNum, channelNumPerGroup, displaySetting.labelMode, displaySetting.timeMode == 1);
+                DisplaySettingHelper.ConstructDisplaySetting(displaySetting, tags, tagNum, channelNumPerGroup, displaySetting.labelMode, displaySetting.timeMode == 1);
             }
             else
             {

@@ -408,7 +408,7 @@ namespace MelviRix.Monitor
         }
 
         //선택 채널 해제
-        void toolReveaseClicked(object sender, RoutedEventArgs e)
+        void toolReverseClicked(object sender, RoutedEventArgs e)
         {
             dgChannels.EndEditing();
 

@@ -47,7 +47,7 @@ namespace MelviRix.Monitor
                         btn.IsChecked = true;
                     }
                     btn.Click += new RoutedEventHandler(OnBtnTagClicked);
-                    buttoanPanel.Children.Add(btn);
+                    buttonPanel.Children.Add(btn);
                 }
             }
         }
