@@ -291,10 +291,8 @@ namespace MelviRix.Monitor
                         wave.use = false;
                     }
 
-                    // Both operands are bools, so the non-short-circuit & gives the same result as
-                    // &&. A group counts as used only if at least one found wave is still switched
-                    // on.
-                    if (foundTag != null & wave.use)
+                    // A group counts as used only if at least one found wave is still switched on.
+                    if (foundTag != null && wave.use)
                     {
                         usedGroup = true;
                     }
@@ -331,7 +329,7 @@ namespace MelviRix.Monitor
                             wave.use = false;
                         }
 
-                        if (foundTag != null & wave.use)
+                        if (foundTag != null && wave.use)
                         {
                             usedGroup = true;
                         }

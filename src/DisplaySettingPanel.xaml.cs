@@ -115,7 +115,7 @@ namespace MelviRix.Monitor
                 int waveNum = 50;
                 if (displaySetting != null)
                 {
-                    waveNum = displaySetting.groups[0].waves.Length; ;
+                    waveNum = displaySetting.groups[0].waves.Length;
                 }
 
                 return waveNum;

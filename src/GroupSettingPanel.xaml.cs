@@ -143,10 +143,9 @@ namespace MelviRix.Monitor
 
         void waveColorChanged(object sender, RoutedEventArgs e)
         {          
-            GroupSettingItem selectedItem = dataModel.CurrentItem as GroupSettingItem;
-            // The clicked rectangle's DataContext is the row that was clicked. This replaces the
-            // current item, which may be a different row.
-            selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
+            // The clicked rectangle's DataContext is the row that was clicked, which may not be
+            // the current item.
+            GroupSettingItem selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
             
             System.Windows.Forms.ColorDialog myDlg = new System.Windows.Forms.ColorDialog();
 
@@ -169,8 +168,7 @@ namespace MelviRix.Monitor
         }
         void Trip01ColorChanged(object sender, MouseButtonEventArgs e)
         {
-            GroupSettingItem selectedItem = dataModel.CurrentItem as GroupSettingItem;
-            selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
+            GroupSettingItem selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
 
             System.Windows.Forms.ColorDialog myDlg = new System.Windows.Forms.ColorDialog();
 
@@ -187,8 +185,7 @@ namespace MelviRix.Monitor
         }
         void Trip02ColorChanged(object sender, MouseButtonEventArgs e)
         {
-            GroupSettingItem selectedItem = dataModel.CurrentItem as GroupSettingItem;
-            selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
+            GroupSettingItem selectedItem = (sender as Rectangle).DataContext as GroupSettingItem;
 
             System.Windows.Forms.ColorDialog myDlg = new System.Windows.Forms.ColorDialog();
 

@@ -28,11 +28,7 @@ namespace MelviRix.Monitor
         static public GetTagGroupNameHandler GetTagGroupingFunc(String deviceType)
         {
             GetTagGroupNameHandler func = null;
-            GetTagGroupNameHandler temp;
-            if (funcs.TryGetValue(deviceType, out temp))
-            {
-                func = temp;
-            }
+            funcs.TryGetValue(deviceType, out func);
 
             return func;
         }
@@ -44,13 +40,9 @@ namespace MelviRix.Monitor
         static private String GetSimulatorTagGroupingName(String tagNo, String tagComment)
         {
             int channelNo = 0;
-            int tempValue = 0;
             // A tag number that does not parse leaves channelNo at 0, so it lands in the sine
             // group. A tag number shorter than two characters throws.
-            if (Int32.TryParse(tagNo.Substring(2), out tempValue))
-            {
-                channelNo = tempValue;
-            }
+            Int32.TryParse(tagNo.Substring(2), out channelNo);
             String groupName = "";
             // The bands are 5 channels wide, and the bounds are inclusive: 0-5, 6-10, 11-15,
             // 16-20, then everything above 20.
@@ -85,7 +77,7 @@ namespace MelviRix.Monitor
         static private String GetiPQATagGroupingName(String tagNo, String tagComment)
         {
             String groupName = "";
-            String comment = (String)tagComment;
+            String comment = tagComment;
             if (String.IsNullOrEmpty(comment))
             {
                 return groupName;
@@ -116,12 +108,10 @@ namespace MelviRix.Monitor
                 // number is then taken from index 3 up to the colon.
                 if (pos > 2 && pos2 > pos)
                 {
-                    String no = "";
-                    String no2 = "";
                     // With pos 3 this yields an empty string, so comments like "H_E:x_y" still
                     // work.
-                    no = comment.Substring(3, pos - 3);
-                    no2 = comment.Substring(pos + 1, pos2 - pos - 1);
+                    String no = comment.Substring(3, pos - 3);
+                    String no2 = comment.Substring(pos + 1, pos2 - pos - 1);
                     if (comment.EndsWith("Total"))
                     {
                         groupName = "E" + no + "_H_Total";
