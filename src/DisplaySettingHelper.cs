@@ -453,7 +453,7 @@ namespace MelviRix.Monitor
         {
             // The capacity is 50 groups of 50 waves, or of tagNumPerGroup waves when that is more.
             // Tags beyond what tagNumPerGroup allows across 50 groups are not registered.
-            var setting = new DisplaySetting(50, Math.Max(50, tagNumPerGroup));
+            var setting = new DisplaySetting(50, Math.Max(DataHelper.NUM_WavePerGroup, tagNumPerGroup));
 
             ConstructDisplaySetting(setting, provider, maxTagNum, tagNumPerGroup, labelMode, relativeTime, useTrip);
 

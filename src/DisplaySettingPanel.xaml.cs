@@ -106,13 +106,13 @@ namespace MelviRix.Monitor
 
         /// <summary>
         /// The per-group wave count is taken from group 0, so all groups are assumed to share that
-        /// length; 50 is used before Setup supplies a setting.
+        /// length; DataHelper.NUM_WavePerGroup is used before Setup supplies a setting.
         /// </summary>
         public int WaveNumPerGroup
         {
             get
             {
-                int waveNum = 50;
+                int waveNum = DataHelper.NUM_WavePerGroup;
                 if (displaySetting != null)
                 {
                     waveNum = displaySetting.groups[0].waves.Length;
@@ -167,7 +167,7 @@ namespace MelviRix.Monitor
 
                 // Without an external handler, the setting is rebuilt in place from every
                 // provider's tags, in provider order.
-                DisplaySettingHelper.ConstructDisplaySetting(displaySetting, tags, tagNum, channelNumPerGroup, displaySetting.labelMode, displaySetting.timeMode == 1);
+                DisplaySettingHelper.ConstructDisplaySetting(displaySetting, tags, tagNum, channelNumPerGroup, displaySetting.labelMode, displaySetting.timeMode == TimeMode.Relative);
             }
             else
             {
@@ -183,7 +183,7 @@ namespace MelviRix.Monitor
                 GroupSettingPanel groupSettingPanel = tabItem.Content as GroupSettingPanel;
                 if (groupSettingPanel != null)
                 {
-                    groupSettingPanel.Setup(dataProviders, displaySetting, i, labelMode, channelChangable, 50);
+                    groupSettingPanel.Setup(dataProviders, displaySetting, i, labelMode, channelChangable, DataHelper.NUM_WavePerGroup);
                 }
             }
         }

@@ -73,7 +73,7 @@ namespace MelviRix.Monitor
         public int GroupNo { get; private set; }
         #endregion
 
-        public GroupSettingDataModel(List<IDataProvider> providers, DisplaySetting setting, int groupNo, LabelMode mode, bool channelChangable = true, int maxWaveNum = 50)
+        public GroupSettingDataModel(List<IDataProvider> providers, DisplaySetting setting, int groupNo, LabelMode mode, bool channelChangable = true, int maxWaveNum = DataHelper.NUM_WavePerGroup)
         {
             labelMode = mode;
             GroupNo = groupNo;

@@ -46,7 +46,7 @@ namespace MelviRix.Monitor
         /// Must run before the panel is shown. The handlers below rely on dataModel, and the Y axis
         /// list is built from the given group's wave count.
         /// </summary>
-        public void Setup(List<IDataProvider> providers, DisplaySetting setting, int groupNo, LabelMode mode, bool channelChangable = true, int maxWaveNum = 50)
+        public void Setup(List<IDataProvider> providers, DisplaySetting setting, int groupNo, LabelMode mode, bool channelChangable = true, int maxWaveNum = DataHelper.NUM_WavePerGroup)
         {
             dataProviders = providers;
             labelMode = mode;
