@@ -192,8 +192,6 @@ namespace MelviRix.Monitor
 
     public class TagViewItem
     {
-        //Update class definition for Grid dialog taglist
-
         //------------------------------
         //value
         TagInfo tag;
