@@ -162,7 +162,7 @@ namespace MelviRix.Monitor
                 // as a WPF colour, alpha included.
                 System.Windows.Media.Color color = System.Windows.Media.Color.FromArgb(myDlg.Color.A, myDlg.Color.R, myDlg.Color.G, myDlg.Color.B);
                 selectedItem.WaveColor = new SolidColorBrush(color);                
-                selectedItem.OnPropertyChanged("WaveColorBrush");
+                selectedItem.OnPropertyChanged("WaveColor");
 
             }
         }
